@@ -17,7 +17,7 @@ namespace SDK.Api{
 		}
 
 		public void exitApp(){
-			client.startSDK ();
+			client.exitApp ();
 		}
 
 		/// <summary>
