@@ -150,6 +150,12 @@ public class Level {
 		return l;
 	}
 
+	/// <summary>The ad demo scene.</summary>
+	public static DemoScript Demo () {
+		Engine.Reset("demo");
+		return new GameObject("demo").AddComponent<DemoScript>();
+	}
+
 	/// <summary>A pickup where the hero is.</summary>
 	public GameObject Item () {
 		GameObject item = Make("item", hero.transform.position.x, hero.transform.position.y);

@@ -85,8 +85,7 @@ player.Home();
 Engine.Frame();
 System.Console.WriteLine($"-- Home: level {Application.loadedLevelName}, objects left {Engine.Find<Transform>().Count}");
 
-Engine.Reset("demo");
-DemoScript demo = new GameObject("demo").AddComponent<DemoScript>();
+DemoScript demo = Level.Demo();
 Engine.Frame();
 demo.gamePlayOnclick();
 demo.ShowBanner();

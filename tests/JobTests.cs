@@ -244,8 +244,7 @@ public class JobTests : Play {
 	[Fact]
 	public void TheAdDemoShowsTheInterstitialAndBannersAndQuitsOnEscape () {
 		Start();
-		Engine.Reset("demo");
-		DemoScript demo = new GameObject("demo").AddComponent<DemoScript>();
+		DemoScript demo = Level.Demo();
 		Engine.Frame();
 		demo.gamePlayOnclick();
 		demo.ShowBanner();
