@@ -23,12 +23,8 @@ public class Level {
 		return g;
 	}
 
-	static T Add<T> (GameObject g) where T : Component, new() {
-		return g.AddComponent<T>();
-	}
-
 	static UILabel Label (string name, Transform parent) {
-		return Add<UILabel>(Make(name, 0, 0, parent));
+		return Make(name, 0, 0, parent).AddComponent<UILabel>();
 	}
 
 	static GameObject Panel (string name) {
@@ -39,14 +35,14 @@ public class Level {
 
 	static GameObject Bullet<T> (string name) where T : Component, new() {
 		GameObject g = Make(name, 0, 0);
-		Add<SpriteRenderer>(g);
-		Add<Collider2D>(g).radius = 0.3f;
-		Add<T>(g);
+		g.AddComponent<SpriteRenderer>();
+		g.AddComponent<Collider2D>().radius = 0.3f;
+		g.AddComponent<T>();
 		return Engine.Prefab(g);
 	}
 
 	static Rigidbody2D Body (GameObject g) {
-		Rigidbody2D rig = Add<Rigidbody2D>(g);
+		Rigidbody2D rig = g.AddComponent<Rigidbody2D>();
 		rig.gravityScale = 0;
 		return rig;
 	}
@@ -56,10 +52,10 @@ public class Level {
 		Application.scenes = new[] { "menu", "slamap", "level1", "demo" };
 		Engine.Reset("level1");
 		Level l = new Level();
-		Add<Camera>(Make("Main Camera", 0, 0)).transform.position = new Vector3(0, 0, -10);
+		Make("Main Camera", 0, 0).AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
 
-		AudioControl audioControl = Add<AudioControl>(Make("Audio", 0, 0));
-		l.audio = audioControl._audio = Add<AudioSource>(audioControl.gameObject);
+		AudioControl audioControl = Make("Audio", 0, 0).AddComponent<AudioControl>();
+		l.audio = audioControl._audio = audioControl.gameObject.AddComponent<AudioSource>();
 		string[] sounds = { "ben_shot", "heatblast_shoot", "transform", "playerhit", "enemydie", "enemy_fire" };
 		audioControl.clips = new AudioClip[sounds.Length];
 		for (int i = 0; i < sounds.Length; i++) {
@@ -67,33 +63,33 @@ public class Level {
 		}
 
 		GameObject ui = Make("UI", 0, 0);
-		l.score = Add<ChangeScore>(ui);
+		l.score = ui.AddComponent<ChangeScore>();
 		l.score._scorelb = Label("score", ui.transform);
-		l.manager = Add<GameMangerControl>(ui);
+		l.manager = ui.AddComponent<GameMangerControl>();
 		l.manager.nut = new UISprite[3];
 		for (int i = 0; i < 3; i++) {
-			l.manager.nut[i] = Add<UISprite>(Make("nut" + i, 0, 0, ui.transform));
+			l.manager.nut[i] = Make("nut" + i, 0, 0, ui.transform).AddComponent<UISprite>();
 		}
-		l.manager._bosshp = Add<ChangeBarHpBoss>(Make("boss hp", 0, 0, ui.transform));
-		l.manager._bosshp._bar = Add<UISprite>(l.manager._bosshp.gameObject);
+		l.manager._bosshp = Make("boss hp", 0, 0, ui.transform).AddComponent<ChangeBarHpBoss>();
+		l.manager._bosshp._bar = l.manager._bosshp.gameObject.AddComponent<UISprite>();
 		l.manager.indexBoss = indexBoss;
-		l.value = Add<ChangeValue>(Make("transform bar", 0, 0, ui.transform));
-		l.value.bar = Add<UISprite>(l.value.gameObject);
+		l.value = Make("transform bar", 0, 0, ui.transform).AddComponent<ChangeValue>();
+		l.value.bar = l.value.gameObject.AddComponent<UISprite>();
 		for (int i = 0; i <= 8; i++) {
 			Make("step" + i, 10 * i, 0, l.value.transform);
 		}
 		l.value.maxBar = l.value.transform.GetChild(8);
-		l.image = Add<ChangeImage>(ui);
+		l.image = ui.AddComponent<ChangeImage>();
 		l.image.img = new[] { Make("hero image 0", 0, 0, ui.transform), Make("hero image 1", 0, 0, ui.transform) };
 
 		l.hero = Make("hero", -6, -2);
 		l.hero.tag = "Player";
 		l.hero.layer = LayerMask.NameToLayer("player");
-		Add<Collider2D>(l.hero);
-		PlayerControl p = l.player = Add<PlayerControl>(l.hero);
-		p._ani = Add<Animator>(l.hero);
+		l.hero.AddComponent<Collider2D>();
+		PlayerControl p = l.player = l.hero.AddComponent<PlayerControl>();
+		p._ani = l.hero.AddComponent<Animator>();
 		p._rig = Body(l.hero);
-		p._ske = Add<SkeletonAnimator>(l.hero);
+		p._ske = l.hero.AddComponent<SkeletonAnimator>();
 		p._ani1 = new RuntimeAnimatorController { name = "ben" };
 		p._ani2 = new[] { new RuntimeAnimatorController { name = "stinkfly" }, new RuntimeAnimatorController { name = "heatblast" } };
 		p._skeData1 = new SkeletonDataAsset { name = "ben" };
@@ -127,14 +123,14 @@ public class Level {
 
 		l.enemy = Make("enemy", 5, -2);
 		l.enemy.tag = "enemy";
-		Add<Collider2D>(l.enemy);
-		Add<EnemyControl>(l.enemy).score = 10;
+		l.enemy.AddComponent<Collider2D>();
+		l.enemy.AddComponent<EnemyControl>().score = 10;
 
 		GameObject bossObject = Make("boss", 13.25f, -2.69f);
 		bossObject.tag = "enemy";
-		Add<Collider2D>(bossObject).radius = 1.5f;
-		BosControl boss = l.boss = Add<BosControl>(bossObject);
-		boss._ani = Add<Animator>(bossObject);
+		bossObject.AddComponent<Collider2D>().radius = 1.5f;
+		BosControl boss = l.boss = bossObject.AddComponent<BosControl>();
+		boss._ani = bossObject.AddComponent<Animator>();
 		boss.hp = 20;
 		boss.PosGun = Make("PosGun", 12, -2, bossObject.transform).transform;
 		boss.PosDisk = Make("PosDisk", 12, -1, bossObject.transform).transform;
@@ -145,7 +141,7 @@ public class Level {
 		boss.BulletDisk = Bullet<BulletDiskControl>("BulletDisk");
 		boss.BulletDisk.GetComponent<BulletDiskControl>()._rig = Body(boss.BulletDisk);
 		boss.BulletLaser = Engine.Prefab(Make("BulletLaser", 0, 0));
-		Add<LineRenderer>(boss.BulletLaser);
+		boss.BulletLaser.AddComponent<LineRenderer>();
 		l.manager.boss = boss;
 		return l;
 	}
@@ -160,8 +156,8 @@ public class Level {
 	public GameObject Item () {
 		GameObject item = Make("item", hero.transform.position.x, hero.transform.position.y);
 		item.tag = "itemben";
-		Add<Collider2D>(item);
-		Add<itemcontrol>(item);
+		item.AddComponent<Collider2D>();
+		item.AddComponent<itemcontrol>();
 		return item;
 	}
 
