@@ -427,12 +427,12 @@ public class PlayerControl : MonoBehaviour
             StartCoroutine("StartTrasform");
             if (_changvalue != null)
             {
-                _changvalue.ChangeBar(3);
+                _changvalue.ChangeBar(5);
             }
 
             if (slMapControl.modePlay == 0)
             {
-                GameMangerControl.Instance.nut[0].spriteName = "30";
+                GameMangerControl.Instance.nut[0].spriteName = "31";
                 GameMangerControl.Instance.nut[1].spriteName = "30";
                 GameMangerControl.Instance.nut[2].spriteName = "30";
             }
