@@ -594,7 +594,6 @@ public class PlayerControl : MonoBehaviour
                     break;
                 case PlayerState.four:
                     ChangeToFive();
-                    _ani.Play("die", 0, 0);
                     break;
 
             }
