@@ -551,7 +551,7 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     public void ShowAds()
     {
-		if (UnityEngine.Advertisements.Advertisement.IsReady ()) 
+		if (UnityEngine.Advertisements.Advertisement.IsReady ("rewardedVideo")) 
 		{
 			Advertisement.Show ("rewardedVideo", new ShowOptions {
 				resultCallback = res => {
