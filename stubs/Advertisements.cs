@@ -12,7 +12,7 @@ namespace UnityEngine.Advertisements {
 	public static class Advertisement {
 		public static ShowResult result = ShowResult.Finished;
 
-		public static bool IsReady (string placementId = null) => true;
+		public static bool IsReady (string placementId) => true;
 
 		public static void Show (string placementId, ShowOptions showOptions) {
 			Debug.Log("Advertisement.Show " + placementId + ": " + result);
