@@ -633,7 +633,7 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     IEnumerator spawmFirt()
     {
-        GameObject _bl = (GameObject)Instantiate(BulletBen);
+        GameObject _bl = Instantiate(BulletBen);
         _bl.GetComponent<BulletControl>().Init(PosAttack.position, Vector3.zero, Vector2.zero);
         AudioControl.Instance.OpenSound("ben_shot");
         yield return new WaitForSeconds(delayTimeFirt);
@@ -642,7 +642,7 @@ public class PlayerControl : MonoBehaviour
 
     IEnumerator spawmSecond()
     {
-        GameObject _bl = (GameObject)Instantiate(BulletBen);
+        GameObject _bl = Instantiate(BulletBen);
         _bl.GetComponent<BulletControl>().Init(PosAttack.position, Vector3.zero, Vector2.zero);
         AudioControl.Instance.OpenSound("ben_shot");
         yield return new WaitForSeconds(delayTimeSecond);
@@ -657,7 +657,7 @@ public class PlayerControl : MonoBehaviour
     {
         if (indexNext == 0)
         {
-            GameObject _bl = (GameObject)Instantiate(BulletStinly);
+            GameObject _bl = Instantiate(BulletStinly);
             _bl.GetComponent<BulletControl>().Init(PosAttack.position, Vector3.zero, Vector2.zero);
 		
             AudioControl.Instance.OpenSound("ben_shot");
@@ -668,7 +668,7 @@ public class PlayerControl : MonoBehaviour
 		
         else
         {
-            GameObject _bl = (GameObject)Instantiate(BulletHeat);
+            GameObject _bl = Instantiate(BulletHeat);
             _bl.GetComponent<BulletControl>().Init(PosAttack.position, Vector3.zero, Vector2.zero);
             AudioControl.Instance.OpenSound("heatblast_shoot");
             yield return new WaitForSeconds(delayTimeThird);
@@ -682,13 +682,13 @@ public class PlayerControl : MonoBehaviour
     {
         if (indexNext == 0)
         {
-            GameObject _bl = (GameObject)Instantiate(BulletStinly);
+            GameObject _bl = Instantiate(BulletStinly);
             _bl.GetComponent<BulletControl>().Init(PosAttack.position, Vector3.zero, Vector2.zero);
-            GameObject _bl1 = (GameObject)Instantiate(BulletStinly);
+            GameObject _bl1 = Instantiate(BulletStinly);
             // The second Init argument is a rotation. Plus and minus 15 on z give a three-way
             // spread.
             _bl1.GetComponent<BulletControl>().Init(PosAttack.position, new Vector3(0, 0, 15), Vector2.zero);
-            GameObject _bl2 = (GameObject)Instantiate(BulletStinly);
+            GameObject _bl2 = Instantiate(BulletStinly);
             _bl2.GetComponent<BulletControl>().Init(PosAttack.position, new Vector3(0, 0, -15), Vector2.zero);
             AudioControl.Instance.OpenSound("ben_shot");
             yield return new WaitForSeconds(delayTimeFour);
@@ -697,7 +697,7 @@ public class PlayerControl : MonoBehaviour
 
         else
         {
-            GameObject _bl = (GameObject)Instantiate(BulletHeat);
+            GameObject _bl = Instantiate(BulletHeat);
             _bl.GetComponent<BulletControl>().Init(PosAttack.position, Vector3.zero, new Vector2(1.5f, 1.5f));
             AudioControl.Instance.OpenSound("heatblast_shoot");
             yield return new WaitForSeconds(delayTimeFour);
@@ -710,11 +710,11 @@ public class PlayerControl : MonoBehaviour
     {
         if (indexNext == 0)
         {
-            GameObject _bl = (GameObject)Instantiate(BulletStinly);
+            GameObject _bl = Instantiate(BulletStinly);
             _bl.GetComponent<BulletControl>().Init(PosAttack.position, Vector3.zero, new Vector2(1.5f, 1.5f));
-            GameObject _bl1 = (GameObject)Instantiate(BulletStinly);
+            GameObject _bl1 = Instantiate(BulletStinly);
             _bl1.GetComponent<BulletControl>().Init(PosAttack.position, new Vector3(0, 0, 15), new Vector2(1.5f, 1.5f));
-            GameObject _bl2 = (GameObject)Instantiate(BulletStinly);
+            GameObject _bl2 = Instantiate(BulletStinly);
             _bl2.GetComponent<BulletControl>().Init(PosAttack.position, new Vector3(0, 0, -15), new Vector2(1.5f, 1.5f));
             AudioControl.Instance.OpenSound("ben_shot");
             yield return new WaitForSeconds(delayTimeFive);
@@ -723,13 +723,13 @@ public class PlayerControl : MonoBehaviour
 
         else
         {
-            GameObject _bl = (GameObject)Instantiate(BulletHeat);
+            GameObject _bl = Instantiate(BulletHeat);
             _bl.GetComponent<BulletControl>().Init(PosAttack.position, Vector3.zero, new Vector2(1.5f, 1.5f));
             AudioControl.Instance.OpenSound("heatblast_shoot");
             // Two shots per cycle, each delay divided by 1.5, so a full cycle takes about
             // delayTimeFive × 1.33. For example 0.3 gives 0.2 + 0.2 = 0.4 s.
             yield return new WaitForSeconds(delayTimeFive / 1.5f);
-            GameObject _bl1 = (GameObject)Instantiate(BulletHeat);
+            GameObject _bl1 = Instantiate(BulletHeat);
             _bl1.GetComponent<BulletControl>().Init(PosAttack.position, new Vector3(0, 0, -15), new Vector2(1.5f, 1.5f));
             AudioControl.Instance.OpenSound("heatblast_shoot");
             yield return new WaitForSeconds(delayTimeFive / 1.5f);
