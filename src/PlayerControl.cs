@@ -65,20 +65,20 @@ public class PlayerControl : MonoBehaviour
     private bool _isMove;
     /// <summary>
     /// Pickups taken in the current form that have not yet caused a step up. Compared against
-    /// indexOri to decide when the next form is reached.
+    /// indexMax to decide when the next form is reached.
     /// </summary>
     public int indexType;
     /// <summary>
     /// Number of extra pickups needed to leave the current form: a step up happens once indexType
     /// is greater than this value.
     /// </summary>
-    private int indexOri;
+    private int indexMax;
     private bool _isDie;
     /// <summary>
     /// Counts revive offers. The first hit in the weakest form offers one, and any later hit in
     /// that form kills.
     /// </summary>
-    private int counths;
+    private int countRevive;
     private bool isloadMenu;
     private bool isloadOver;
     public PlayerState playerState;
@@ -113,7 +113,7 @@ public class PlayerControl : MonoBehaviour
         interAdControl.loadAds("game_over");
         interAdControl.loadAds("back_to_menu");
 
-        counths = 0;
+        countRevive = 0;
     }
     /// <summary>
     /// Each time the object is enabled, it goes back to the second form with the base animator and
@@ -124,7 +124,7 @@ public class PlayerControl : MonoBehaviour
         EasyTouch.On_TouchStart += EasyTouch_On_TouchStart;
         EasyTouch.On_TouchUp += EasyTouch_On_TouchUp;
         EasyTouch.On_TouchDown += EasyTouch_On_TouchDown;
-        indexOri = 0;
+        indexMax = 0;
         _ske.skeletonDataAsset = _skeData1;
         _ani.runtimeAnimatorController = _ani1;
         _ani.runtimeAnimatorController = _ani1;
@@ -150,7 +150,7 @@ public class PlayerControl : MonoBehaviour
         StopCoroutine("spawmFirt");
         StartCoroutine("spawmSecond");
         StopCoroutine("spawmThird");
-        indexOri = 0;
+        indexMax = 0;
     }
     void OnDisable()
     {
@@ -170,8 +170,8 @@ public class PlayerControl : MonoBehaviour
             {
                 // Converting through the screen keeps the hero under the finger whatever the
                 // camera scale is.
-                Vector3 worldDeltaPosition = Camera.main.WorldToScreenPoint(transform.position) + new Vector3(gesture.deltaPosition.x, gesture.deltaPosition.y);
-                transform.position = Camera.main.ScreenToWorldPoint(worldDeltaPosition);
+                Vector3 screenPosition = Camera.main.WorldToScreenPoint(transform.position) + new Vector3(gesture.deltaPosition.x, gesture.deltaPosition.y);
+                transform.position = Camera.main.ScreenToWorldPoint(screenPosition);
                 if (indexNext == 1)
                 {
                     // From the third form on, the larger sprite uses a lower vertical band so it
@@ -258,7 +258,7 @@ public class PlayerControl : MonoBehaviour
 
 
         indexType = 0;
-        indexOri = 0;
+        indexMax = 0;
     }
     /// <summary>
     /// Two seconds of invulnerability on each form change: the collision layer is swapped and
@@ -285,7 +285,7 @@ public class PlayerControl : MonoBehaviour
         indexType = 0;
         StartCoroutine("spawmFirt");
         StopCoroutine("spawmSecond");
-        indexOri = 0;
+        indexMax = 0;
         StartCoroutine("StartTrasform");
         if (_changvalue != null)
         {
@@ -310,12 +310,12 @@ public class PlayerControl : MonoBehaviour
         _ani.Play("idle", 0, 0);
         playerState = PlayerState.second;
         indexType = 0;
-        indexOri = 0;
+        indexMax = 0;
         StopCoroutine("spawmFirt");
         StartCoroutine("spawmSecond");
         StopCoroutine("spawmThird");
-        // indexOri is 0, so one pickup in this form is enough to step up.
-        indexOri = 0;
+        // indexMax is 0, so one pickup in this form is enough to step up.
+        indexMax = 0;
         StartCoroutine("StartTrasform");
         if (_changvalue != null)
         {
@@ -327,7 +327,7 @@ public class PlayerControl : MonoBehaviour
         }
     }
     /// <summary>
-    /// Loads the variant's advanced skeleton. indexOri 1 means two pickups are needed to reach the
+    /// Loads the variant's advanced skeleton. indexMax 1 means two pickups are needed to reach the
     /// fourth form.
     /// </summary>
     void ChangeToThird()
@@ -347,9 +347,9 @@ public class PlayerControl : MonoBehaviour
         _ske.Initialize(true);
         indexType = 0;
         playerState = PlayerState.third;
-        // With indexOri at 1 and indexType reset to 0, the first pickup gives indexType 1 (not >
+        // With indexMax at 1 and indexType reset to 0, the first pickup gives indexType 1 (not >
         // 1) and the second gives 2 (> 1), which steps up.
-        indexOri = 1;
+        indexMax = 1;
         _ani.Play("type1", 0, 0);
         StopCoroutine("spawmSecond");
         StartCoroutine("spawmThird");
@@ -378,19 +378,19 @@ public class PlayerControl : MonoBehaviour
         {
             indexType++;
 
-            if (indexType > indexOri)
+            if (indexType > indexMax)
             {
                 AudioControl.Instance.OpenSound("transform");
                 _ani.Play("type2", 0, 0);
                 indexType = 0;
-                // indexOri 2 means three pickups in the fourth form before the fifth.
-                indexOri = 2;
+                // indexMax 2 means three pickups in the fourth form before the fifth.
+                indexMax = 2;
                 playerState = PlayerState.four;
 
                 StopCoroutine("spawmThird");
                 StartCoroutine("spawmFour");
                 StopCoroutine("spawmFive");
-                indexOri = 2;
+                indexMax = 2;
                 StartCoroutine("StartTrasform");
                 if (_changvalue != null)
                 {
@@ -416,14 +416,14 @@ public class PlayerControl : MonoBehaviour
         {
             AudioControl.Instance.OpenSound("transform");
             indexType = 0;
-            indexOri = 2;
+            indexMax = 2;
             _ani.Play("type2", 0, 0);
             playerState = PlayerState.four;
 
             StopCoroutine("spawmThird");
             StartCoroutine("spawmFour");
             StopCoroutine("spawmFive");
-            indexOri = 2;
+            indexMax = 2;
             StartCoroutine("StartTrasform");
             if (_changvalue != null)
             {
@@ -448,16 +448,16 @@ public class PlayerControl : MonoBehaviour
     {
         indexType++;
 
-        if (indexType > indexOri)
+        if (indexType > indexMax)
         {
             AudioControl.Instance.OpenSound("transform");
             _ani.Play("type3", 0, 0);
             playerState = PlayerState.five;
 
             StopCoroutine("spawmFour");
-            // Once in the fifth form indexOri is 3. Nothing here calls ChangeToFive from the fifth
+            // Once in the fifth form indexMax is 3. Nothing here calls ChangeToFive from the fifth
             // form, so this value is not compared again.
-            indexOri = 3;
+            indexMax = 3;
             StartCoroutine("StartTrasform");
             StartCoroutine("spawmFive");
         }
@@ -511,9 +511,9 @@ public class PlayerControl : MonoBehaviour
             case PlayerState.firt:
                 // The first time in the weakest form, play freezes and the revive panel (hs) opens
                 // instead of dying.
-                if (counths == 0)
+                if (countRevive == 0)
                 {
-                    counths++;
+                    countRevive++;
                     Time.timeScale = 0;
                     hs.SetActive(true);
                 }
