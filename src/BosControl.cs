@@ -159,9 +159,9 @@ public class BosControl : EnemyControl {
 		_line.SetPosition(0,PosLaser.position);
 		_line.SetPosition(1,PosLaser.transform.position+PosLaser.up*20);
 		// Only colliders on layer 10 within 20 units are hit, the same length as the drawn line.
-		RaycastHit2D _r=Physics2D.Raycast(PosLaser.transform.position,PosLaser.up,20,1<<10);
+		RaycastHit2D _hit=Physics2D.Raycast(PosLaser.transform.position,PosLaser.up,20,1<<10);
 		AudioControl.Instance.OpenSound("enemy_fire");
-		if(_r.collider!=null){
+		if(_hit.collider!=null){
 			Debug.Log("c");
 			PlayerControl.Instance.hit();
 		}

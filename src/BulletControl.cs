@@ -7,14 +7,14 @@ public class BulletControl : MonoBehaviour {
 	public SpriteRenderer _render;
 	public GameObject EffDie;
 	
-	public void Init(Vector2 Pos,Vector3 angles,Vector2 _sl=default(Vector2)){
+	public void Init(Vector2 Pos,Vector3 angles,Vector2 scale=default(Vector2)){
 		transform.position=Pos;
 		transform.eulerAngles=angles;
 		// A zero scale, the default, is treated as scale one.
-		if(_sl == Vector2.zero){
-			_sl=Vector2.one;
+		if(scale == Vector2.zero){
+			scale=Vector2.one;
 		}
-		transform.localScale=_sl;
+		transform.localScale=scale;
 		// Direction is fixed here from the rotation; later rotation does not steer the bullet.
 		DirectionMove=transform.right;
 
