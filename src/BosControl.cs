@@ -158,8 +158,8 @@ public class BosControl : EnemyControl {
 		LineRenderer _line=_bullet.GetComponent<LineRenderer>();
 		_line.SetPosition(0,PosLaser.position);
 		_line.SetPosition(1,PosLaser.transform.position+PosLaser.up*20);
-		// Only colliders on layer 10 within 20 units are hit, the same length as the drawn line.
-		RaycastHit2D _hit=Physics2D.Raycast(PosLaser.transform.position,PosLaser.up,20,1<<10);
+		// Only colliders on the player layer within 20 units are hit, the same length as the drawn line.
+		RaycastHit2D _hit=Physics2D.Raycast(PosLaser.transform.position,PosLaser.up,20,1<<LayerMask.NameToLayer("player"));
 		AudioControl.Instance.OpenSound("enemy_fire");
 		if(_hit.collider!=null){
 			Debug.Log("c");
